@@ -322,7 +322,7 @@ namespace YouTubeDotNet
 			XmlDocument xmlDoc = new XmlDocument();
 			xmlDoc.XmlResolver = null;
 
-			xmlDoc.Load("http://www.youtube.com/api2_rest?method=youtube.users.list_friends&dev_id=" + DeveloperID + "&user=" + Username);
+			xmlDoc.Load("http://www.youtube.com/api2_rest?method=youtube.users.list_friends&dev_id=" + DeveloperID + "&user=" + Username + "&page=" + AbsoultePage.ToString() + "&per_page=" + PageSize.ToString());
 
 			XmlElement xmlRoot = xmlDoc.DocumentElement;
 
@@ -504,7 +504,7 @@ namespace YouTubeDotNet
 							Video.ThumbnailUrl = xmlValue.InnerText;
 							break;
 						case "url":
-							Video.YouTubeUrl = "";
+							Video.YouTubeUrl = xmlValue.InnerText;
 							break;
 						default:
 							break;
