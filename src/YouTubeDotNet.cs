@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Globalization;
 using System.Collections;
 
 namespace YouTubeDotNet		
@@ -138,7 +139,7 @@ namespace YouTubeDotNet
 			// the reply.
 			xmlDoc.XmlResolver = null;
 
-			xmlDoc.Load("http://www.youtube.com/api2_rest?method=youtube.users.get_profile&dev_id=" + DeveloperID + "&user=" + Username);
+			xmlDoc.Load("http://www.youtube.com/api2_rest?method=youtube.users.get_profile&dev_id=" + DeveloperID + "&user=" + Uri.EscapeDataString(Username));
 
 			XmlElement xmlRoot = xmlDoc.DocumentElement;
 			
@@ -250,7 +251,7 @@ namespace YouTubeDotNet
 		/// <returns>Video</returns>
 		public Video[] GetFavoriteVideos(string Username) 
 		{
-			return GetVideoList("http://www.youtube.com/api2_rest?method=youtube.users.list_favorite_videos&dev_id=" + DeveloperID + "&user=" + Username);
+			return GetVideoList("http://www.youtube.com/api2_rest?method=youtube.users.list_favorite_videos&dev_id=" + DeveloperID + "&user=" + Uri.EscapeDataString(Username));
 		}
 
 		/// <summary>
@@ -322,7 +323,7 @@ namespace YouTubeDotNet
 			XmlDocument xmlDoc = new XmlDocument();
 			xmlDoc.XmlResolver = null;
 
-			xmlDoc.Load("http://www.youtube.com/api2_rest?method=youtube.users.list_friends&dev_id=" + DeveloperID + "&user=" + Username + "&page=" + AbsoultePage.ToString() + "&per_page=" + PageSize.ToString());
+			xmlDoc.Load("http://www.youtube.com/api2_rest?method=youtube.users.list_friends&dev_id=" + DeveloperID + "&user=" + Uri.EscapeDataString(Username) + "&page=" + AbsoultePage.ToString() + "&per_page=" + PageSize.ToString());
 
 			XmlElement xmlRoot = xmlDoc.DocumentElement;
 
@@ -375,7 +376,7 @@ namespace YouTubeDotNet
 			XmlDocument xmlDoc = new XmlDocument();
 			xmlDoc.XmlResolver = null;
 
-			xmlDoc.Load("http://www.youtube.com/api2_rest?method=youtube.videos.get_details&dev_id=" + DeveloperID + "&video_id=" + VideoID);
+			xmlDoc.Load("http://www.youtube.com/api2_rest?method=youtube.videos.get_details&dev_id=" + DeveloperID + "&video_id=" + Uri.EscapeDataString(VideoID));
 
 			XmlElement xmlRoot = xmlDoc.DocumentElement;
 
@@ -392,7 +393,7 @@ namespace YouTubeDotNet
 							Video.Title = xmlValue.InnerText;
 							break;
 						case "rating_avg":
-							Video.AvgRating = Double.Parse(xmlValue.InnerText);
+							Video.AvgRating = Double.Parse(xmlValue.InnerText, CultureInfo.InvariantCulture);
 							break;
 						case "rating_count":
 							Video.NoRatings = Int32.Parse(xmlValue.InnerText);
@@ -408,7 +409,7 @@ namespace YouTubeDotNet
 							// gives 2 January 1970 00:00. An empty update_time becomes
 							// DateTime.MinValue instead of throwing.
 							if (xmlValue.InnerText != null && xmlValue.InnerText != "") 
-								Video.LastUpdated = DateTime.Parse("1/1/1970").AddSeconds(Double.Parse(xmlValue.InnerText));
+								Video.LastUpdated = DateTime.Parse("1/1/1970", CultureInfo.InvariantCulture).AddSeconds(Double.Parse(xmlValue.InnerText));
 							else
 								Video.LastUpdated = DateTime.MinValue;
 							break;
@@ -418,7 +419,7 @@ namespace YouTubeDotNet
 						case "upload_time":
 							// Unlike update_time, an empty upload_time is not guarded, so it
 							// throws FormatException.
-							Video.DateUploaded = DateTime.Parse("1/1/1970").AddSeconds(Double.Parse(xmlValue.InnerText));
+							Video.DateUploaded = DateTime.Parse("1/1/1970", CultureInfo.InvariantCulture).AddSeconds(Double.Parse(xmlValue.InnerText));
 							break;
 						case "length_seconds":
 							// The value is whole seconds. For example, 125 gives a TimeSpan of
@@ -470,7 +471,7 @@ namespace YouTubeDotNet
 												comment.CommentText = xmlHold.InnerText;
 												break;
 											case "time":
-												comment.DatePosted = DateTime.Parse("1/1/1970").AddSeconds(Double.Parse(xmlHold.InnerText));
+												comment.DatePosted = DateTime.Parse("1/1/1970", CultureInfo.InvariantCulture).AddSeconds(Double.Parse(xmlHold.InnerText));
 												break;
 											default:
 												break;
@@ -547,7 +548,7 @@ namespace YouTubeDotNet
 		/// <returns>Video</returns>
 		public Video[] GetTaggedVideos(string Tag, int AbsolutePage, int PageSize)
 		{
-			return GetVideoList("http://www.youtube.com/api2_rest?method=youtube.videos.list_by_tag&dev_id=" + DeveloperID + "&tag=" + Tag + "&page=" + AbsolutePage.ToString() + "&per_page=" + PageSize.ToString());
+			return GetVideoList("http://www.youtube.com/api2_rest?method=youtube.videos.list_by_tag&dev_id=" + DeveloperID + "&tag=" + Uri.EscapeDataString(Tag) + "&page=" + AbsolutePage.ToString() + "&per_page=" + PageSize.ToString());
 		}
 
 		/// <summary>
@@ -613,7 +614,7 @@ namespace YouTubeDotNet
 		/// <returns>Video</returns>
 		public Video[] GetUserVideos(string Username, int AbsolutePage, int PageSize)
 		{
-			return GetVideoList("http://www.youtube.com/api2_rest?method=youtube.videos.list_by_user&dev_id=" + DeveloperID + "&user=" + Username + "&page=" + AbsolutePage.ToString() + "&per_page=" + PageSize.ToString());
+			return GetVideoList("http://www.youtube.com/api2_rest?method=youtube.videos.list_by_user&dev_id=" + DeveloperID + "&user=" + Uri.EscapeDataString(Username) + "&page=" + AbsolutePage.ToString() + "&per_page=" + PageSize.ToString());
 		}
 		
 		/// <summary>
@@ -656,7 +657,7 @@ namespace YouTubeDotNet
 		public Video[] GetRelatedVideos(string Query, int AbsolutePage, int PageSize)
 		{
 			// The query is sent in the tag parameter.
-			return GetVideoList("http://www.youtube.com/api2_rest?method=youtube.videos.list_by_related&dev_id=" + DeveloperID + "&tag=" + Query + "&page=" + AbsolutePage.ToString() + "&per_page=" + PageSize.ToString());
+			return GetVideoList("http://www.youtube.com/api2_rest?method=youtube.videos.list_by_related&dev_id=" + DeveloperID + "&tag=" + Uri.EscapeDataString(Query) + "&page=" + AbsolutePage.ToString() + "&per_page=" + PageSize.ToString());
 		}
 
 
@@ -690,7 +691,7 @@ namespace YouTubeDotNet
 		/// <returns>Video</returns>
 		public Video[] GetPlaylist(string PlaylistID, int AbsolutePage, int PageSize)
 		{
-			return GetVideoList("http://www.youtube.com/api2_rest?method=youtube.videos.list_by_playlist&dev_id=" + DeveloperID + "&id=" + PlaylistID + "&page=" + AbsolutePage.ToString() + "&per_page=" + PageSize.ToString());
+			return GetVideoList("http://www.youtube.com/api2_rest?method=youtube.videos.list_by_playlist&dev_id=" + DeveloperID + "&id=" + Uri.EscapeDataString(PlaylistID) + "&page=" + AbsolutePage.ToString() + "&per_page=" + PageSize.ToString());
 		}
 
 		/// <summary>
@@ -737,7 +738,7 @@ namespace YouTubeDotNet
 		/// <returns>Video</returns>
 		public Video[] GetCategoryTaggedVideos(Categories Category, string Tag, int AbsolutePage, int PageSize)
 		{
-			return GetVideoList("http://www.youtube.com/api2_rest?method=youtube.videos.list_by_category_and_tag&dev_id=" + DeveloperID + "&category_id=" + CategoryString(Category) + "&tag=" + Tag + "&page=" + AbsolutePage.ToString() + "&per_page=" + PageSize.ToString());
+			return GetVideoList("http://www.youtube.com/api2_rest?method=youtube.videos.list_by_category_and_tag&dev_id=" + DeveloperID + "&category_id=" + CategoryString(Category) + "&tag=" + Uri.EscapeDataString(Tag) + "&page=" + AbsolutePage.ToString() + "&per_page=" + PageSize.ToString());
 		}
 
 		/// <summary>
@@ -781,7 +782,7 @@ namespace YouTubeDotNet
 									Video.Length = new TimeSpan(0, 0, Int32.Parse(xmlHold.InnerText));
 									break;
 								case "rating_avg":
-									Video.AvgRating = Double.Parse(xmlHold.InnerText);
+									Video.AvgRating = Double.Parse(xmlHold.InnerText, CultureInfo.InvariantCulture);
 									break;
 								case "rating_count":
 									Video.NoRatings = Int32.Parse(xmlHold.InnerText);
@@ -795,7 +796,7 @@ namespace YouTubeDotNet
 								case "upload_time":
 									// Same epoch arithmetic as GetVideo: Unix seconds added to 1
 									// January 1970.
-									Video.DateUploaded = DateTime.Parse("1/1/1970").AddSeconds(Double.Parse(xmlHold.InnerText));
+									Video.DateUploaded = DateTime.Parse("1/1/1970", CultureInfo.InvariantCulture).AddSeconds(Double.Parse(xmlHold.InnerText));
 									break;
 								case "comment_count":
 									int countHold = 0;

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -108,6 +109,21 @@ namespace YouTubeDotNet.Tests
 			Assert.Equal("Great set!", Video.Comments[0].CommentText);
 			Assert.Equal(Epoch.AddSeconds(1150100000), Video.Comments[0].DatePosted);
 			Assert.Equal(new[] { "Music", "Entertainment" }, Video.Channels);
+			// Ratings and times read the same under a decimal comma or another calendar.
+			CultureInfo Culture = CultureInfo.CurrentCulture;
+			try
+			{
+				CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+				Assert.Equal(4.5, YouTube.GetVideo("v1").AvgRating);
+				Assert.Equal(4.9, YouTube.GetFavoriteVideos("alice")[0].AvgRating);
+				CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+				Assert.Equal(Epoch.AddSeconds(1150086400), YouTube.GetVideo("v1").LastUpdated);
+				Assert.Equal(Epoch.AddSeconds(1152000000), YouTube.GetFavoriteVideos("alice")[0].DateUploaded);
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = Culture;
+			}
 		}
 
 		[Fact]
