@@ -301,21 +301,21 @@ namespace YouTubeDotNet
 		/// Fetches list of friends of supplied user
 		/// </summary>
 		/// <param name="Username">Username</param>
-		/// <param name="AbsoultePage">Page</param>
+		/// <param name="AbsolutePage">Page</param>
 		/// <returns>Profile</returns>
-		public Profile[] GetFriends(string Username, int AbsoultePage) 
+		public Profile[] GetFriends(string Username, int AbsolutePage) 
 		{
-			return GetFriends(Username, AbsoultePage, 20);
+			return GetFriends(Username, AbsolutePage, 20);
 		}
 
 		/// <summary>
 		/// Fetches list of friends of supplied user
 		/// </summary>
 		/// <param name="Username">Username</param>
-		/// <param name="AbsoultePage">Page</param>
+		/// <param name="AbsolutePage">Page</param>
 		/// <param name="PageSize">Size of page</param>
 		/// <returns>Profile</returns>
-		public Profile[] GetFriends(string Username, int AbsoultePage, int PageSize) 
+		public Profile[] GetFriends(string Username, int AbsolutePage, int PageSize) 
 		{
 			// Returns an empty array, never null, when the status is not "ok". Only "friend"
 			// children become entries.
@@ -323,7 +323,7 @@ namespace YouTubeDotNet
 			XmlDocument xmlDoc = new XmlDocument();
 			xmlDoc.XmlResolver = null;
 
-			xmlDoc.Load("http://www.youtube.com/api2_rest?method=youtube.users.list_friends&dev_id=" + DeveloperID + "&user=" + Uri.EscapeDataString(Username) + "&page=" + AbsoultePage.ToString() + "&per_page=" + PageSize.ToString());
+			xmlDoc.Load("http://www.youtube.com/api2_rest?method=youtube.users.list_friends&dev_id=" + DeveloperID + "&user=" + Uri.EscapeDataString(Username) + "&page=" + AbsolutePage.ToString() + "&per_page=" + PageSize.ToString());
 
 			XmlElement xmlRoot = xmlDoc.DocumentElement;
 
